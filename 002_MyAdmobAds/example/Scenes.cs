@@ -168,7 +168,7 @@ public static class Scenes
 		foreach (Image levelLock in choice.LevelsLocks) {
 			levelLock.sprite = choice.locked;
 		}
-		choice.LocksIcons = new[] { Make ("LockEasy"), Make ("LockNormal"), Make ("LockHard") };
+		choice.LocksIcons = new[] { Make ("LockLevel"), Make ("LockNormal"), Make ("LockHard") };
 		choice.StarsEasy = Make<Image> ("StarsEasy");
 		choice.StarsNormal = Make<Image> ("StarsNormal");
 		choice.StarsHard = Make<Image> ("StarsHard");
