@@ -197,6 +197,7 @@ public static class Scenes
 	{
 		GameObject explosion = Prefab ("Explosion");
 		explosion.AddComponent<CFX_AutoDestructShuriken> ();
+		explosion.GetComponent<ParticleSystem> ().duration = 2f;
 		GameObject sparks = Prefab ("Sparks");
 		sparks.AddComponent<CFX_AutoDestructShuriken> ().OnlyDeactivate = true;
 		GameObject help = Prefab ("HealthHelp", "GameHelp");
