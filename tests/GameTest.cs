@@ -6,13 +6,21 @@ using Xunit;
 /// <summary>
 /// Each test starts from a clean engine with the example's scenes registered, as the game does.
 /// </summary>
-public abstract class GameTest
+public abstract class GameTest : System.IDisposable
 {
     protected GameTest()
     {
         EngineHost.Reset();
         Scenes.Register();
         DataStore.current = null;
+    }
+
+    /// <summary>
+    /// No script threw in an engine message: Unity would only have logged it.
+    /// </summary>
+    public void Dispose()
+    {
+        Assert.Equal(0, EngineHost.Errors);
     }
 
     /// <summary>

@@ -42,8 +42,8 @@ public class RoundTests : GameTest
         Tap("UIControler", "LoadLevelsName", "Store");
         Assert.Equal("Level_1", Application.loadedLevelName);
         Assert.NotSame(chopper, Obj("Chopper"));
-        Tap("UIControler", "LoadLevelsNamexx", "MainMenu");
-        Assert.Equal("MainMenu", Application.loadedLevelName);
+        Tap("UIControler", "LoadLevelsNamexx", "LevelsChoise");
+        Assert.Equal("LevelsChoise", Application.loadedLevelName);
     }
 
     [Fact]

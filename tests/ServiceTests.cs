@@ -15,7 +15,9 @@ public class ServiceTests : GameTest
         PlayerPrefs.SetInt("Solider", 600);
         PlayerPrefs.SetInt("PickUp", 50);
         PlayerPrefs.SetInt("Tank", 250);
-        Play("MISHINS");
+        Play("MainMenu");
+        Tap("MainMenu", "PlayArch");
+        EngineHost.Frame();
 
         int[] lit = { 1, 7, 8, 9, 10, 13, 18, 19, 20, 21, 22 };
         for (int i = 1; i <= 22; i++)

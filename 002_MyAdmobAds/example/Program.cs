@@ -50,8 +50,8 @@ static class Program
                 GameObject target = Find(words[1]);
                 if (target == null) return;
                 ParameterInfo parameter = target.GetComponents<Component>()
-                    .Select(c => c.GetType().GetMethod(words[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    .FirstOrDefault(m => m != null)?.GetParameters().FirstOrDefault();
+                    .SelectMany(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    .FirstOrDefault(m => m.Name == words[2])?.GetParameters().FirstOrDefault();
                 target.SendMessage(words[2], parameter == null ? null : Argument(parameter.ParameterType, words.Length > 3 ? words[3] : ""));
                 break;
             case "swipe":
