@@ -5,12 +5,6 @@ using Xunit;
 
 public class FlightTests : GameTest
 {
-    static GameObject[] Active(string name)
-    {
-        return Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>()
-            .Select(t => t.gameObject).Where(g => g.name == name).ToArray();
-    }
-
     [Fact]
     public void TheCraftFliesItsRouteAndTheJoystickMovesTheModelWithinBounds()
     {

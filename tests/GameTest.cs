@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,15 @@ public abstract class GameTest : System.IDisposable
     {
         EngineHost.Start(scene);
         EngineHost.Frame();
+    }
+
+    /// <summary>
+    /// The active objects with that name, such as the copies that pools and Instantiate make.
+    /// </summary>
+    protected static GameObject[] Active(string name)
+    {
+        return Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>()
+            .Select(t => t.gameObject).Where(g => g.name == name).ToArray();
     }
 
     protected static GameObject Obj(string name)

@@ -7,11 +7,6 @@ public class MissionTests : GameTest
 {
     static ChopperHealth Health { get { return Get<ChopperHealth>("Chopper"); } }
 
-    static int Count(string name)
-    {
-        return Object.FindObjectsOfType(typeof(Transform)).Count(t => t.name == name);
-    }
-
     [Fact]
     public void DamageAndHealingMoveTheBarAndSmokeUpToTheCap()
     {
@@ -48,7 +43,7 @@ public class MissionTests : GameTest
         Assert.False(Obj("GameOverMenu").activeSelf);
 
         EngineHost.Run(1.6f);
-        Assert.Equal(3, Count("Explosion(Clone)"));
+        Assert.Equal(3, Active("Explosion(Clone)").Length);
         Assert.True(Obj("GameOverMenu").activeSelf);
         Assert.False(Get<Controller>("Chopper").enabled);
         Assert.False(Get<WeaponController>("Chopper").enabled);
@@ -89,7 +84,7 @@ public class MissionTests : GameTest
         Assert.Equal(0.002f, Time.fixedDeltaTime, 5);
         Assert.True(Obj("FireButton0").activeSelf);
         Assert.Equal(0.0009f, Get<SplineAnimator>("Route").speed);
-        Assert.Equal(1, Count("Warning(Clone)"));
+        Assert.Equal(1, Active("Warning(Clone)").Length);
 
         Tap("Chopper", "DestroyBilding");
         Assert.True(Obj("FireButton").activeSelf);
@@ -177,7 +172,7 @@ public class MissionTests : GameTest
         Tap(name, "Damage", health / 2);
         Image bar = Obj(name).transform.FindChild("HealthCanvas").FindChild("health").GetComponent<Image>();
         Assert.Equal(0.5f, bar.fillAmount);
-        Assert.Equal(1, Count("Sparks(Clone)"));
+        Assert.Equal(1, Active("Sparks(Clone)").Length);
         Tap(name, "Damage", health / 2);
         if (stays) Tap(name, "Damage", 10f);
 
@@ -187,8 +182,8 @@ public class MissionTests : GameTest
         Assert.Equal(rank.ToString(), Get<Text>("XpCount").text);
         Assert.Equal(rank, PlayerPrefs.GetInt("RankTemp"));
         Assert.Equal(stays, Obj(name) != null);
-        Assert.Equal(stays ? 0 : 1, Count("Explosion(Clone)"));
-        Assert.Equal(name == "PickUp" ? 1 : 0, Count("HealthHelp(Clone)"));
+        Assert.Equal(stays ? 0 : 1, Active("Explosion(Clone)").Length);
+        Assert.Equal(name == "PickUp" ? 1 : 0, Active("HealthHelp(Clone)").Length);
         if (stays)
         {
             Assert.True(Get<Animator>(name).GetBool("Death"));
@@ -218,18 +213,18 @@ public class MissionTests : GameTest
         Transform chopper = Obj("Chopper").transform;
 
         EngineHost.Run(1.05f);
-        Assert.Equal(1, Count("Shell(Clone)"));
+        Assert.Equal(1, Active("Shell(Clone)").Length);
         Assert.Equal(Quaternion.LookRotation(chopper.position - Obj("Muzzle").transform.position), Obj("Muzzle").transform.rotation);
 
         tank.position = chopper.position + new Vector3(0, 0, 40);
         EngineHost.Run(2f);
-        Assert.Equal(1, Count("Shell(Clone)"));
+        Assert.Equal(1, Active("Shell(Clone)").Length);
         tank.position = chopper.position + new Vector3(0, 0, 400);
         EngineHost.Run(2f);
-        Assert.Equal(0, Count("Shell(Clone)"));
+        Assert.Equal(0, Active("Shell(Clone)").Length);
         tank.position = chopper.position + new Vector3(0, 0, 120);
         EngineHost.Run(2f);
-        Assert.Equal(1, Count("Shell(Clone)"));
+        Assert.Equal(1, Active("Shell(Clone)").Length);
     }
 
     [Fact]

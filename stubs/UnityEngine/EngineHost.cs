@@ -244,7 +244,7 @@ namespace UnityEngine
 
         static IEnumerable<Component> Updatable()
         {
-            return LiveComponents().Where(c => !(c is Behaviour b) || b.enabled);
+            return LiveComponents().Where(IsLive);
         }
 
         static bool IsLive(Component c)
@@ -453,11 +453,6 @@ namespace UnityEngine
                 if (result is IEnumerator routine && c is MonoBehaviour owner) StartCoroutine(owner, routine);
             }
             catch (TargetInvocationException e) { Report(e.InnerException); }
-        }
-
-        internal static void Send(Component c, string method, object value)
-        {
-            Call(c, method, value);
         }
 
         internal static MethodInfo FindMethod(Type type, string name)

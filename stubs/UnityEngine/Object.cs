@@ -173,7 +173,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value)
         {
-            foreach (Component c in components.ToArray()) EngineHost.Send(c, methodName, value);
+            foreach (Component c in components.ToArray()) EngineHost.Call(c, methodName, value);
         }
 
         public static GameObject Find(string name)
