@@ -213,11 +213,6 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
         /// <summary>
         /// Called on the copy that Instantiate makes, so that it owns its own mutable state.
         /// </summary>
