@@ -175,6 +175,8 @@ public class MenuTests : GameTest
         Assert.Equal(80f, Get<Slider>("MusicSlider").value);
         Assert.Equal(100f, Get<Slider>("SoundSlider").value);
         Assert.Equal(0.4f, Get<Slider>("VolumeSlider").value);
+        Assert.Equal("Meduim", Get<Text>("DifficultyLabel").text);
+        Assert.Equal("80%", Get<Text>("MusicLabel").text);
 
         Tap("Options", "ChangedDefficultySlider", 3f);
         Tap("Options", "ChangedMusicSlider", 57.9f);
@@ -288,7 +290,7 @@ public class MenuTests : GameTest
         Tap("Share", "RateGame");
         Assert.Contains("Application.OpenURL market://details?id=com.DalnoVo.SL", EngineHost.Log);
 
-        EngineHost.Build(() => new GameObject("StoreLink").AddComponent<StoreScript>());
+        Tap("MainMenu", "PlayClicked");
         Tap("StoreLink", "LoadLevel", "Options");
         Assert.Equal("Options", Application.loadedLevelName);
     }

@@ -1,29 +1,33 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The player's side: loads the scene named by the first argument (MainMenu by default), then reads
-/// one action a line from standard input until it ends.
+/// The player's side: keeps the game's data in one folder between launches, loads the scene named
+/// by the first argument (MainMenu by default), then reads one action a line from standard input
+/// until it ends or the game quits, and saves the PlayerPrefs.
 ///   wait SECONDS            run the game that long
 ///   tap OBJECT METHOD [ARG] a button, slider or joystick event sent to OBJECT
+///   slide OBJECT VALUE      a Slider dragged to VALUE
 ///   swipe left|right        a swipe across the screen
 ///   touch OBJECT OTHER      OTHER's collider enters OBJECT's trigger
-///   show OBJECT             whether OBJECT is active, and its Text, Image or Slider value
+///   show OBJECT             whether OBJECT is active, and its Text, Image or Slider value, its
+///                           AudioSource, or else its position and rotation
 /// </summary>
 static class Program
 {
     static void Main(string[] args)
     {
-        EngineHost.Reset();
+        EngineHost.Reset(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "MyAdmobAds"));
         Scenes.Register();
         EngineHost.Start(args.Length > 0 ? args[0] : "MainMenu");
         EngineHost.Frame();
         string line;
-        while ((line = Console.ReadLine()) != null)
+        while (!EngineHost.Quitting && (line = Console.ReadLine()) != null)
         {
             string[] words = line.Split((char[])null, 4, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0 || words[0].StartsWith("#")) continue;
@@ -37,6 +41,7 @@ static class Program
                 Console.WriteLine("cannot read: " + line);
             }
         }
+        EngineHost.SavePlayerPrefs();
     }
 
     static void Act(string[] words)
@@ -53,6 +58,11 @@ static class Program
                     .SelectMany(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                     .FirstOrDefault(m => m.Name == words[2])?.GetParameters().FirstOrDefault();
                 target.SendMessage(words[2], parameter == null ? null : Argument(parameter.ParameterType, words.Length > 3 ? words[3] : ""));
+                break;
+            case "slide":
+                Slider slider = Find(words[1])?.GetComponent<Slider>();
+                if (slider == null) return;
+                slider.value = float.Parse(words[2], CultureInfo.InvariantCulture);
                 break;
             case "swipe":
                 var right = new Vector2(300, 200);
@@ -105,7 +115,9 @@ static class Program
         }
         string value = shown.GetComponent<Text>()?.text
             ?? (shown.GetComponent<Slider>()?.value.ToString(CultureInfo.InvariantCulture))
-            ?? Describe(shown.GetComponent<Image>());
+            ?? Describe(shown.GetComponent<Image>())
+            ?? Describe(shown.GetComponent<AudioSource>())
+            ?? "position " + shown.transform.position + ", rotation " + shown.transform.rotation;
         Console.WriteLine(name + ": " + (shown.activeInHierarchy ? "active" : "inactive") + (value == null ? "" : ", " + value));
     }
 
@@ -114,5 +126,11 @@ static class Program
         if (image == null) return null;
         Sprite sprite = image.overrideSprite ?? image.sprite;
         return "sprite " + (sprite == null ? "none" : sprite.name) + ", fill " + image.fillAmount.ToString(CultureInfo.InvariantCulture) + ", color " + image.color;
+    }
+
+    static string Describe(AudioSource source)
+    {
+        if (source == null) return null;
+        return "clip " + (source.clip == null ? "none" : source.clip.name) + ", volume " + source.volume.ToString(CultureInfo.InvariantCulture) + (source.isPlaying ? ", playing" : ", stopped");
     }
 }

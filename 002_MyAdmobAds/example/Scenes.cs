@@ -141,6 +141,7 @@ public static class Scenes
 			frstCost = 30, scndCost = 300, thrdCost = 600, frthCost = 900
 		};
 		Make<GarageChopperRotation> ("GarageChopper").rotationSpeed = 20f;
+		Make<StoreScript> ("StoreLink");
 	}
 
 	static void Options ()
@@ -153,6 +154,9 @@ public static class Scenes
 		options.deffS = Slider ("DifficultySlider", 1, 3);
 		options.musicS = Slider ("MusicSlider", 0, 100);
 		options.soundS = Slider ("SoundSlider", 0, 100);
+		options.deffS.onValueChanged.AddListener (options.ChangedDefficultySlider);
+		options.musicS.onValueChanged.AddListener (options.ChangedMusicSlider);
+		options.soundS.onValueChanged.AddListener (options.ChangedSoundSlider);
 		Slider ("VolumeSlider", 0, 1).gameObject.AddComponent<AudioSourceSlider> ().audioSourceHolderName = "AudioSources";
 	}
 

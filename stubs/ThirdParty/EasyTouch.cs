@@ -7,7 +7,6 @@ public class EasyTouch
 {
     public enum SwipeDirection
     {
-        None,
         Left,
         Right,
         Up,

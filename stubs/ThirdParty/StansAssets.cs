@@ -38,9 +38,7 @@ public class BaseIOSFeaturePreview : MonoBehaviour
 public enum UM_ConnectionState
 {
     UNDEFINED,
-    CONNECTING,
     CONNECTED,
-    DISCONNECTED,
 }
 
 public class UM_GameServiceManager : SA_Singleton<UM_GameServiceManager>
@@ -176,8 +174,6 @@ public enum GPConnectionState
 {
     STATE_UNCONFIGURED,
     STATE_CONNECTED,
-    STATE_CONNECTING,
-    STATE_DISCONNECTED,
 }
 
 public class GooglePlayConnectionResult
@@ -222,8 +218,6 @@ public enum GPCollectionType
 public enum GPBoardTimeSpan
 {
     ALL_TIME,
-    WEEK,
-    TODAY,
 }
 
 public class GPScore
@@ -253,12 +247,10 @@ public class GPLeaderBoard
 
 public class GooglePlayResult
 {
-    public bool IsSucceeded = true;
 }
 
 public class GP_LeaderboardResult : GooglePlayResult
 {
-    public string leaderboardId;
 }
 
 public class GooglePlayManager : SA_Singleton<GooglePlayManager>
@@ -285,7 +277,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
         Debug.Log("GooglePlayManager.SubmitScoreById " + leaderboardId + " " + score);
         if (!boards.TryGetValue(leaderboardId, out GPLeaderBoard board)) boards[leaderboardId] = board = new GPLeaderBoard();
         board.playerScore.score = Math.Max(board.playerScore.score, score);
-        ActionScoreSubmited?.Invoke(new GP_LeaderboardResult { leaderboardId = leaderboardId });
+        ActionScoreSubmited?.Invoke(new GP_LeaderboardResult());
         ActionScoresListLoaded?.Invoke(new GooglePlayResult());
     }
 

@@ -28,6 +28,11 @@ namespace UnityEngine
         /// </summary>
         public static int Errors;
 
+        /// <summary>
+        /// Set by Application.Quit: the player ends at the end of that frame.
+        /// </summary>
+        public static bool Quitting { get; internal set; }
+
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeCall> invokes = new List<InvokeCall>();
@@ -40,6 +45,7 @@ namespace UnityEngine
         static int frameCount;
         static int pendingLoad = -1;
         static float fixedTime;
+        static bool temporaryData;
 
         class InvokeCall
         {
@@ -51,9 +57,10 @@ namespace UnityEngine
 
         /// <summary>
         /// Clears every object, scene, coroutine, PlayerPrefs key and stand-in state, and gives
-        /// persistentDataPath a new empty folder.
+        /// persistentDataPath a new empty folder; or, given the player's data folder, keeps it and
+        /// reads the PlayerPrefs saved there.
         /// </summary>
-        public static void Reset()
+        public static void Reset(string dataFolder = null)
         {
             foreach (GameObject g in objects)
             {
@@ -68,6 +75,7 @@ namespace UnityEngine
             scenes.Clear();
             Log.Clear();
             Errors = 0;
+            Quitting = false;
             deferring = 0;
             frameCount = 0;
             pendingLoad = -1;
@@ -84,10 +92,25 @@ namespace UnityEngine
             RenderSettings.skybox = new Material();
             Application.loadedLevel = -1;
             Application.loadedLevelName = "";
-            if (Application.persistentDataPath != null) Directory.Delete(Application.persistentDataPath, true);
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "unity-stand-in", Guid.NewGuid().ToString("N"));
+            if (temporaryData) Directory.Delete(Application.persistentDataPath, true);
+            temporaryData = dataFolder == null;
+            Application.persistentDataPath = dataFolder ?? Path.Combine(Path.GetTempPath(), "unity-stand-in", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Application.persistentDataPath);
+            if (dataFolder != null) PlayerPrefs.Read(PrefsFile);
             foreach (Action reset in resets) reset();
+        }
+
+        /// <summary>
+        /// Writes the PlayerPrefs into the player's data folder, as the player does when the game ends.
+        /// </summary>
+        public static void SavePlayerPrefs()
+        {
+            PlayerPrefs.Write(PrefsFile);
+        }
+
+        static string PrefsFile
+        {
+            get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); }
         }
 
         /// <summary>
@@ -137,7 +160,7 @@ namespace UnityEngine
         public static void Run(float seconds)
         {
             int frames = Math.Max(1, (int)Math.Round(seconds / FrameTime));
-            for (int i = 0; i < frames; i++) Frame();
+            for (int i = 0; i < frames && !Quitting; i++) Frame();
         }
 
         public static void Frame()

@@ -271,12 +271,10 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        public int value;
     }
 
     public enum Space
     {
-        World,
         Self,
     }
 

@@ -77,11 +77,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator bool(Object obj)
-        {
-            return obj != null;
-        }
-
         public override bool Equals(object other)
         {
             return other is Object o ? this == o : other == null && destroyed;
@@ -90,11 +85,6 @@ namespace UnityEngine
         public override int GetHashCode()
         {
             return base.GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            return name + " (" + GetType().Name + ")";
         }
     }
 
@@ -106,10 +96,6 @@ namespace UnityEngine
         internal bool activeSelfFlag = true;
         internal bool template;
         internal bool keptOnLoad;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
@@ -171,9 +157,14 @@ namespace UnityEngine
             return components.OfType<T>().ToArray();
         }
 
+        /// <summary>
+        /// Calls the method on every component that has it; logs when none has, as Unity does.
+        /// </summary>
         public void SendMessage(string methodName, object value)
         {
-            foreach (Component c in components.ToArray()) EngineHost.Call(c, methodName, value);
+            Component[] receivers = components.Where(c => EngineHost.FindMethod(c.GetType(), methodName) != null).ToArray();
+            if (receivers.Length == 0) Debug.Log("SendMessage " + methodName + " has no receiver!");
+            foreach (Component c in receivers) EngineHost.Call(c, methodName, value);
         }
 
         public static GameObject Find(string name)
@@ -199,8 +190,6 @@ namespace UnityEngine
         internal bool started;
 
         public Transform transform { get { return gameObject.transform; } }
-
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
         public override string name
         {
@@ -313,7 +302,7 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation, Space relativeTo)
         {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
+            position += rotation * translation;
         }
 
         public void Rotate(Vector3 eulers)
@@ -323,8 +312,7 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers, Space relativeTo)
         {
-            if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers.x, eulers.y, eulers.z);
-            else rotation = Quaternion.Euler(eulers.x, eulers.y, eulers.z) * rotation;
+            localRotation = localRotation * Quaternion.Euler(eulers.x, eulers.y, eulers.z);
         }
 
         public void LookAt(Transform target)

@@ -1,10 +1,13 @@
 // Stand-in for the Unity engine's runtime services the scripts call: Time, Application (scene
-// loads go through EngineHost), PlayerPrefs in memory, Resources over the blank placeholders
+// loads go through EngineHost, Quit ends the player), PlayerPrefs in memory (the host reads and
+// writes them in the player's data folder), Resources over the blank placeholders
 // copied beside the build, Debug, Random, coroutine yields and the inspector attributes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -43,6 +46,7 @@ namespace UnityEngine
         public static void Quit()
         {
             Debug.Log("Application.Quit");
+            EngineHost.Quitting = true;
         }
 
         public static void OpenURL(string url)
@@ -78,6 +82,26 @@ namespace UnityEngine
         public static void DeleteAll()
         {
             values.Clear();
+        }
+
+        /// <summary>
+        /// One key a line: name, type (int or float) and value, separated by tabs.
+        /// </summary>
+        internal static void Read(string file)
+        {
+            if (!File.Exists(file)) return;
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string[] parts = line.Split('\t');
+                if (parts[1] == "int") values[parts[0]] = int.Parse(parts[2], CultureInfo.InvariantCulture);
+                else values[parts[0]] = float.Parse(parts[2], CultureInfo.InvariantCulture);
+            }
+        }
+
+        internal static void Write(string file)
+        {
+            File.WriteAllLines(file, values.Select(pair => pair.Key + "\t" + (pair.Value is int ? "int" : "float") + "\t"
+                + Convert.ToString(pair.Value, CultureInfo.InvariantCulture)));
         }
     }
 

@@ -4,8 +4,5 @@ namespace UnityEngine.SocialPlatforms
 {
     public enum TimeScope
     {
-        Today,
-        Week,
-        AllTime,
     }
 }

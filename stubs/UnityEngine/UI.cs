@@ -1,4 +1,7 @@
 // Stand-in for Unity's UI components (UnityEngine.UI): plain data that the scripts read and write.
+using System;
+using System.Collections.Generic;
+
 namespace UnityEngine.UI
 {
     public class Image : Behaviour
@@ -25,17 +28,39 @@ namespace UnityEngine.UI
 
     public class Slider : Behaviour
     {
+        public class SliderEvent
+        {
+            readonly List<Action<float>> listeners = new List<Action<float>>();
+
+            public void AddListener(Action<float> call)
+            {
+                listeners.Add(call);
+            }
+
+            internal void Invoke(float value)
+            {
+                foreach (Action<float> call in listeners.ToArray()) call(value);
+            }
+        }
+
         public float minValue;
         public float maxValue = 1f;
+        public readonly SliderEvent onValueChanged = new SliderEvent();
         float current;
 
         /// <summary>
-        /// Clamped to minValue..maxValue.
+        /// Clamped to minValue..maxValue; a change raises onValueChanged with the new value.
         /// </summary>
         public float value
         {
             get { return current; }
-            set { current = Mathf.Clamp(value, minValue, maxValue); }
+            set
+            {
+                float clamped = Mathf.Clamp(value, minValue, maxValue);
+                if (clamped == current) return;
+                current = clamped;
+                onValueChanged.Invoke(clamped);
+            }
         }
     }
 }
