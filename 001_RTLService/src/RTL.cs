@@ -161,6 +161,9 @@ namespace RTLService
 
             for (int t_codeInfo = 0; t_codeInfo < codeInfo.Length; ++t_codeInfo)
             {
+                // doReOrder sets the flag for an English piece, so each piece starts again from
+                // the caller's value.
+                mSetIsLtrText = isLtrText;
                 string tempOrderSynomys = codeInfo[t_codeInfo];
                 // Wrapping runs before reordering, and only for a positive bias, because
                 // SeperateString divides by the bias.
@@ -267,9 +270,8 @@ namespace RTLService
                     subPartsForSB.Reverse();
                 }
 
-                // This flag stays set for the rest of the pieces in the current GetText call. For
-                // those pieces it disables the leading branch in convertPart and reverses run
-                // order in SubString.
+                // This flag stays set until GetText starts the next piece. For the rest of this
+                // piece it reverses run order in SubString.
                 if (isEnglish)
                 {
                     mSetIsLtrText = true;
