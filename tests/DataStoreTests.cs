@@ -64,6 +64,7 @@ public class DataStoreTests : GameTest
     [InlineData("missing")]
     [InlineData("empty")]
     [InlineData("foreign")]
+    [InlineData("truncated")]
     public void AnUnreadableFileLeavesTheFieldsAsTheyAre(string kind)
     {
         DataStore store = Awaken();
@@ -73,6 +74,8 @@ public class DataStoreTests : GameTest
         if (kind == "empty") File.WriteAllBytes(SaveFile, new byte[0]);
         if (kind == "foreign")
             using (var writer = new BinaryWriter(File.Create(SaveFile))) { writer.Write("PlayerInfo0"); writer.Write(new byte[52]); }
+        if (kind == "truncated")
+            using (var writer = new BinaryWriter(File.Create(SaveFile))) { writer.Write("PlayerInfo1"); writer.Write(new byte[20]); }
 
         store.Load();
 

@@ -98,18 +98,21 @@ public class FlightTests : GameTest
         Tap("Chopper", "fire1", 1f);
         Assert.Equal(2, Active("Bullet(Clone)").Length);
 
-        Tap("Chopper", "fire2", 1f);
+        Obj("Chopper").SendMessage("fire2", 1f);
+        Assert.Equal(new[] { "RocketMuzzleL", "RocketMuzzleR" }.Select(m => Obj(m).transform.position),
+            Active("Rocket(Clone)").Select(r => r.transform.position));
         Tap("Chopper", "fire2", 1f);
         Assert.Equal(2, Active("Rocket(Clone)").Length);
         Assert.Equal(0.75f, Get<Image>("RocketGauge").fillAmount);
 
-        Tap("Chopper", "fire3", 1f);
-        Assert.Equal(2, Active("Missile(Clone)").Length);
+        Obj("Chopper").SendMessage("fire3", 1f);
+        Assert.Equal(new[] { "MissileRailL", "MissileRailR" }.Select(m => Obj(m).transform.position),
+            Active("Missile(Clone)").Select(r => r.transform.position));
         Assert.Equal(0.5f, Get<Image>("MissileGauge").fillAmount);
 
         EngineHost.Run(0.45f);
         Assert.NotSame(bullet, Assert.Single(Active("Bullet(Clone)")));
-        EngineHost.Run(2.5f);
+        EngineHost.Run(2.55f);
         Assert.Empty(Active("Rocket(Clone)"));
         Assert.Empty(Active("Bullet(Clone)"));
         Tap("Chopper", "fire1", 1f);
@@ -159,6 +162,8 @@ public class FlightTests : GameTest
 
         EngineHost.Frame();
         Assert.Equal(Quaternion.Euler(0, 4, 0), missile.transform.rotation);
+        EngineHost.Frame();
+        Assert.Equal(Quaternion.Euler(0, 6, 0), missile.transform.rotation);
         EngineHost.Run(1f);
         Assert.Equal(Quaternion.LookRotation(target.transform.position - missile.transform.position), missile.transform.rotation);
         Assert.Equal(10f, missile.GetComponent<Rigidbody>().velocity.magnitude, 3);

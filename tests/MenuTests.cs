@@ -122,6 +122,27 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void AFirstTierIsBoughtOnceAndThenSelectedFree()
+    {
+        DataStore data = OpenStore(500);
+        StoreManager store = Get<StoreManager>("Store");
+        store.po.dualCost = store.bo.rbkCost = 100;
+        data.primary = 1;
+        data.bombardment1 = false;
+
+        Tap("Store", "DoubleGunpodSelected");
+        Tap("Store", "DoubleGunpodSelected");
+        Assert.Equal(0, data.primary);
+        Assert.Equal(500f, data.points);
+
+        Tap("Store", "RBKSelected");
+        Tap("Store", "RBKSelected");
+        Assert.True(data.bombardment1);
+        Assert.Equal(400f, data.points);
+        Assert.False(Obj("RBK").transform.FindChild("Cost").gameObject.activeSelf);
+    }
+
+    [Fact]
     public void FixedStarsPointDeductionsDoNotFollowTheCost()
     {
         DataStore data = OpenStore(9000);
@@ -229,6 +250,8 @@ public class MenuTests : GameTest
         EasyTouch.Swipe(new Vector2(100, 0), new Vector2(300, 0));
         Assert.Equal(0, choice.NextBac);
 
+        Obj("LevelChoice").SetActive(false);
+        Obj("LevelChoice").SetActive(true);
         EasyTouch.Swipe(new Vector2(300, 0), new Vector2(100, 0));
         Assert.Equal(1, choice.NextBac);
         Assert.True(pages.IsPlaying("ChoiseLevel"));
@@ -272,7 +295,7 @@ public class MenuTests : GameTest
     {
         PlayerPrefs.SetInt("Score11", 2500);
         PlayerPrefs.SetInt("Score21", 300);
-        PlayerPrefs.SetInt("Score22", 1000);
+        PlayerPrefs.SetInt("Score22", 2000);
         Play("LevelsChoise");
         EasyTouch.Swipe(new Vector2(300, 0), new Vector2(100, 0));
 

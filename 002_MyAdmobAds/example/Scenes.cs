@@ -73,6 +73,16 @@ public static class Scenes
 		return item;
 	}
 
+	/// <summary>
+	/// A weapon point under the craft's model, x to the side of its centre.
+	/// </summary>
+	static Transform Point (string name, GameObject model, float x)
+	{
+		Transform point = Make (name, model).transform;
+		point.localPosition = new Vector3 (x, -1, 0);
+		return point;
+	}
+
 	static GameObject Prefab (string name, string tag = "Untagged")
 	{
 		return EngineHost.Prefab (new GameObject (name) { tag = tag });
@@ -260,7 +270,7 @@ public static class Scenes
 		weapons.Boom = Make<Image> ("MissileGauge");
 		weapons.BoomSwaree = Make<Image> ("RocketGauge");
 		Transform muzzle = Make ("CannonMuzzle", model).transform;
-		Transform[] rocketMuzzles = { Make ("RocketMuzzleL", model).transform, Make ("RocketMuzzleR", model).transform };
+		Transform[] rocketMuzzles = { Point ("RocketMuzzleL", model, -2), Point ("RocketMuzzleR", model, 2) };
 		weapons.cannon = new WeaponController.Cannon {
 			muzzels = new[] { muzzle }, cannonShots = new[] { shot }, cannonSource = Make<AudioSource> ("CannonSound", chopper),
 			cannonROF = 0.2f, canFireCannon = true, cannonPooler = Pool ("CannonPool", Projectile ("Bullet", 1f))
@@ -270,7 +280,7 @@ public static class Scenes
 			rocketROF = 0.5f, canFireRockets = true, rocketPooler = Pool ("RocketPool", Projectile ("Rocket", 3f))
 		};
 		weapons.hellFire = new WeaponController.HellFireMissiles {
-			missiles = new[] { Make ("MissileRail", model).transform }, missileShots = new[] { shot },
+			missiles = new[] { Point ("MissileRailL", model, -3), Point ("MissileRailR", model, 3) }, missileShots = new[] { shot },
 			missileSource = Make<AudioSource> ("MissileSound", chopper),
 			missileROF = 1f, canFireMissiles = true, missilePooler = Pool ("MissilePool", Projectile ("Missile", 3f))
 		};

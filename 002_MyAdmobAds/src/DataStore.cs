@@ -296,8 +296,8 @@ public class DataStore : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// If the file is missing, empty or has a different header, every field keeps its current
-	/// value.
+	/// If the file is missing, empty, cut short or has a different header, every field keeps its
+	/// current value.
 	/// </summary>
 	public void Load(){
 
@@ -306,11 +306,17 @@ public class DataStore : MonoBehaviour {
 			BinaryReader reader = new BinaryReader (file);
 			PlayerInfo data = null;
 			// The length check comes first because ReadString on an empty stream would throw. &&
-			// skips the read when the length is 0.
-			if (file.Length > 0 && reader.ReadString () == SaveHeader) {
-				data = PlayerInfo.Read (reader);
+			// skips the read when the length is 0. A read that fails on a file cut short or in
+			// another format leaves data null, as a foreign header does.
+			try {
+				if (file.Length > 0 && reader.ReadString () == SaveHeader) {
+					data = PlayerInfo.Read (reader);
+				}
+			} catch (IOException) {
+			} catch (FormatException) {
+			} finally {
+				file.Close ();
 			}
-			file.Close ();
 
 			if (data == null) {
 				return;
@@ -459,7 +465,7 @@ class PlayerInfo
 
 	/// <summary>
 	/// A file that ends before all 52 bytes makes BinaryReader throw EndOfStreamException instead
-	/// of returning partial data.
+	/// of returning partial data; Load catches it.
 	/// </summary>
 	public static PlayerInfo Read(BinaryReader reader)
 	{

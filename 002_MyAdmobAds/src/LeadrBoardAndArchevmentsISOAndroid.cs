@@ -35,6 +35,12 @@ public  class LeadrBoardAndArchevmentsISOAndroid : BaseIOSFeaturePreview
            OnPlayerConnected();
 		}
 	}
+
+	void OnDestroy()
+	{
+		UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
+		UM_GameServiceManager.OnPlayerDisconnected -= OnPlayerDisconnected;
+	}
 	
 	
 

@@ -130,9 +130,9 @@ public class StoreManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only tier 2 and higher items are refreshed from saved flags. Tier 1 images keep their scene
-	/// setup. A purchasable item needs a child named "Cost", or FindChild returns null and this
-	/// throws.
+	/// Only tier 2 and higher items and the camos are refreshed from saved flags. Tier 1 images
+	/// keep their scene setup. A purchasable item needs a child named "Cost", or FindChild
+	/// returns null and this throws.
 	/// </summary>
 	void  InitializeStore(){
 		if (DataStore.current.gunner2) {
@@ -175,6 +175,23 @@ public class StoreManager : MonoBehaviour {
 		if (DataStore .current.bombardment3) {
 			bo.shturm.transform.FindChild ("Cost").gameObject.SetActive (false);
 			bo.shturm.color = Color.white;
+		}
+
+		if (DataStore .current.camo1) {
+			co.frst.transform.FindChild ("Cost").gameObject.SetActive (false);
+			co.frst.color = Color.white;
+		}
+		if (DataStore .current.camo2) {
+			co.scnd.transform.FindChild ("Cost").gameObject.SetActive (false);
+			co.scnd.color = Color.white;
+		}
+		if (DataStore .current.camo3) {
+			co.thrd.transform.FindChild ("Cost").gameObject.SetActive (false);
+			co.thrd.color = Color.white;
+		}
+		if (DataStore .current.camo4) {
+			co.frth.transform.FindChild ("Cost").gameObject.SetActive (false);
+			co.frth.color = Color.white;
 		}
 
 	}
@@ -347,7 +364,7 @@ public class StoreManager : MonoBehaviour {
 	#endregion
 	#region primary2
 	public void DoubleGunpodSelected(){
-		if (DataStore.current.points >= po.dualCost && DataStore.current.primary1 )
+		if (DataStore.current.points >= po.dualCost && !DataStore.current.primary1 )
 		{
 			DataStore.current.points -= po.dualCost;
 			points.text = DataStore.current.points.ToString();
@@ -451,7 +468,7 @@ public class StoreManager : MonoBehaviour {
 
 	public void RBKSelected()
 	{
-		if (DataStore.current.points >= bo.rbkCost && DataStore.current.bombardment1)
+		if (DataStore.current.points >= bo.rbkCost && !DataStore.current.bombardment1)
 		{
 			DataStore.current.points -= bo.rbkCost;
 			points.text = DataStore.current.points.ToString();

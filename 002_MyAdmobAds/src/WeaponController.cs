@@ -132,10 +132,9 @@ public class WeaponController : MonoBehaviour
             GameObject obj;
 
             obj = rockets.rocketPooler.GetPooledObject();
-            obj.transform.position = hellFire.missiles[0].position;
+            obj.transform.position = tra.position;
 
-            obj.transform.rotation = hellFire.missiles[0].rotation;
-            obj.transform.rotation = cannon.muzzels[0].rotation;
+            obj.transform.rotation = tra.rotation;
 
             obj.SetActive(true);
         }
@@ -145,17 +144,16 @@ public class WeaponController : MonoBehaviour
     IEnumerator Missiles()
     {
         hellFire.canFireMissiles = false;
-        hellFire.missileSource.clip = rockets.rocketShots[UnityEngine.Random.Range(0, rockets.rocketShots.Length)];
+        hellFire.missileSource.clip = hellFire.missileShots[UnityEngine.Random.Range(0, hellFire.missileShots.Length)];
         hellFire.missileSource.Play();
-        // The loop runs once per rocket muzzle, yet every missile spawns at the first muzzle, so
-        // they share one position.
-        foreach (Transform tra in rockets.muzzles)
+        // One missile spawns at each missile point.
+        foreach (Transform tra in hellFire.missiles)
         {
             GameObject obj;
 
             obj = hellFire.missilePooler.GetPooledObject();
-            obj.transform.position = rockets.muzzles[0].position;
-            obj.transform.rotation = rockets.muzzles[0].rotation;
+            obj.transform.position = tra.position;
+            obj.transform.rotation = tra.rotation;
 
             obj.SetActive(true);
         }

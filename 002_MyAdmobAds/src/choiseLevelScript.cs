@@ -30,9 +30,11 @@ public class choiseLevelScript : MonoBehaviour
 	
 	public GameObject StarsUi;
 	/// <summary>
-	/// The handler is removed only in OnDestroy, so it stays attached while the object is disabled.
+	/// The handler stays attached while the object is disabled and is removed in OnDestroy. OnEnable
+	/// removes it before adding it, so enabling the object again does not attach it twice.
 	/// </summary>
 	void OnEnable(){
+		EasyTouch.On_SwipeEnd -= On_SwipeEnd;
 		EasyTouch.On_SwipeEnd += On_SwipeEnd;
 	}
 	
@@ -343,7 +345,7 @@ public class choiseLevelScript : MonoBehaviour
 					StarsNormal.sprite=StarsSprites[2];
 					LocksIcons[2].SetActive(false);
 					LevelsLocks[5].sprite=Uncked;
-				}else if(PlayerPrefs.GetInt("Score22")>=1000){
+				}else if(PlayerPrefs.GetInt("Score22")>=2000){
 					StarsNormal.sprite=StarsSprites[1];
 					LocksIcons[2].SetActive(false);
 					LevelsLocks[5].sprite=Uncked;

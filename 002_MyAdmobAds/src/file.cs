@@ -8,10 +8,18 @@ public class @file : MonoBehaviour {
 	public float turnSpeed = 100f;
 	public float velocity = 10f;
 	private Vector3 initialDirection = Vector3.forward;
+	// Set while a Missile coroutine runs, so only one steers at a time.
+	private bool steering;
 	// Update is called once per frame
 	void Update () {
-		StartCoroutine(Missile() );
+		if (!steering)
+			StartCoroutine(Missile() );
 
+	}
+
+	// Deactivation stops the coroutine, so steering starts again when the missile is active.
+	void OnDisable () {
+		steering = false;
 	}
 	
 	/// <summary>
@@ -20,6 +28,7 @@ public class @file : MonoBehaviour {
 	/// </summary>
 	IEnumerator Missile(){
 
+		steering = true;
 		Quaternion lookAtTarget = Quaternion.LookRotation(initialDirection);
 
 		lookAtTarget = Quaternion.LookRotation(target.position - transform.position);
@@ -31,6 +40,7 @@ public class @file : MonoBehaviour {
 			yield return new WaitForEndOfFrame();
 		}
 		GetComponent<Rigidbody>().velocity = transform.forward * velocity;
+		steering = false;
 
 	}
 	
